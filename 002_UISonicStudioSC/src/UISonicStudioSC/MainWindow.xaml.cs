@@ -1,6 +1,10 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Interop;
+using AudioDeviceManager;
+using Common;
+using NhSMConfig;
 using nhBriveriaROG71APOV2SettingsWPFControls;
 
 namespace UISonicStudioSC
@@ -17,13 +21,33 @@ namespace UISonicStudioSC
         /// </summary>
         public bool _bUpdateUI = false;
 
+        /// <summary>
+        /// The radar display client that Init returned, started with the window's handle.
+        /// </summary>
+        private IntPtr _smDisplayClient = IntPtr.Zero;
+
         public MainWindow()
         {
             InitializeComponent();
         }
 
+        private void Window_SourceInitialized(object sender, EventArgs e)
+        {
+            IntPtr hWnd = new WindowInteropHelper(this).Handle;
+            _smDisplayClient = SonicMapperDisplay.Init(true);
+            SonicMapperDisplay.SetTarget(_smDisplayClient, hWnd, IntPtr.Zero, (Int32)Width, (Int32)Height);
+            SonicMapperDisplay.Start(_smDisplayClient);
+        }
+
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
+            CObservableSortedSet<AudioDevice> recordingDevices = new CObservableSortedSet<AudioDevice>();
+            foreach (AudioDevice device in AudioDevice.GetRecordingDevices())
+            {
+                recordingDevices.Add(device);
+            }
+            RecordMixerPanel.SetAudioDeviceList(recordingDevices);
+
             if (ROG71BoxControlLib.InitializeROG71BoxControl(this))
             {
                 _bUpdateUI = true;
@@ -41,6 +65,18 @@ namespace UISonicStudioSC
         {
             ROG71BoxControlLib.UninitializeROG71BoxControl();
             StrixRaidModeLib.UninitializeStrixRaidMode();
+            SonicMapperDisplay.Stop(_smDisplayClient);
+            SonicMapperDisplay.Uninit(_smDisplayClient);
+        }
+
+        private void RecordMixerButton_Click(object sender, RoutedEventArgs e)
+        {
+            RecordMixerPanel.Visibility = Visibility.Visible;
+        }
+
+        private void ROGControlConfigButton_Click(object sender, RoutedEventArgs e)
+        {
+            ROGControlConfigPanel.Visibility = Visibility.Visible;
         }
 
         /// <summary>
