@@ -90,6 +90,10 @@ namespace Common
 
         public void Clear()
         {
+            foreach (T item in this._innerCollection)
+            {
+                item.PropertyChanged -= item_PropertyChanged;
+            }
             this._innerCollection.Clear();
             if ((this.CollectionChanged != null))
             {

@@ -196,7 +196,7 @@ namespace LanguageManager
 		{
 			// Equality and the hash both depend only on ELang, so two Language objects for the
 			// same identifier act as the same key.
-			if (obj != null)
+			if (obj is Language)
 			{
 				var obj2 = (Language)obj;
 				return (this.ELang == obj2.ELang);
@@ -235,6 +235,10 @@ namespace LanguageManager
         }
 
         private ResourceDictionary resources;
+        /// <summary>
+        /// The selected language's dictionary merged over English; null while English is selected.
+        /// </summary>
+        private ResourceDictionary selectedResources;
         private ILanguageManager languageManagerCOM;
         /// <summary>
         /// Makes a second InitializeUILanguage throw until UninitializeUILanguage resets it.
@@ -307,18 +311,26 @@ namespace LanguageManager
         }
 
         /// <summary>
-        /// Language has changed. Method will be called from lower level's thread so it is necessary to invoke UI's thread 
-        /// to change the xaml resource in Application after this function
+        /// Language has changed. Method will be called from lower level's thread so the xaml resource
+        /// in Application is changed, and LanguageChangedEvent raised, on the UI's thread
         /// </summary>
         /// <param name="eLanguage"></param>
         public void LanguageChanged(ENhLanguage eLanguage)
         {
-            // Each change appends one more merged dictionary without removing earlier ones. The
-            // newest dictionary wins for the keys it defines.
-            LoadResources(resources, eLanguage);
+            Application.Current.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(delegate()
+            {
+                // The previously selected language is removed, so English stays the base and keys
+                // missing from the new translation fall back to English.
+                resources.MergedDictionaries.Remove(selectedResources);
+                selectedResources = null;
+                if (eLanguage != ENhLanguage.NHLANG_AMERICAN_ENGLISH)
+                {
+                    LoadResources(resources, eLanguage);
+                }
 
-            if (LanguageChangedEvent != null)
-                LanguageChangedEvent(this, new EventArgs());
+                if (LanguageChangedEvent != null)
+                    LanguageChangedEvent(this, new EventArgs());
+            }));
         }
 
         /// <summary>
@@ -349,6 +361,10 @@ namespace LanguageManager
             {
                 resources.Source = uri;
                 destResources.MergedDictionaries.Add(resources);
+                if (eLang != ENhLanguage.NHLANG_AMERICAN_ENGLISH)
+                {
+                    selectedResources = resources;
+                }
             }
             catch (Exception)
             {

@@ -47,7 +47,11 @@ namespace NhSMConfig
             {
                 if (IsAlreadyRunning())
                 {
+                    // Shutdown is only queued, so the rest of startup is skipped here, and the
+                    // language client, registered above, is unregistered now.
+                    appLanguageManager.UninitializeUILanguage();
                     Application.Current.Shutdown();
+                    return;
                 }
             }
 
