@@ -119,9 +119,9 @@ namespace NhSMConfig
         {
             // A fixed name shared by every instance. Because initiallyOwned is true, this thread
             // owns the mutex only when newMutex comes back true.
-            string sortedMutex = "SonicRadar-nhBriveriaROG71";
+            string mutexName = "SonicRadar-nhBriveriaROG71";
             bool newMutex;
-            srMutex = new System.Threading.Mutex(true, sortedMutex, out newMutex);
+            srMutex = new System.Threading.Mutex(true, mutexName, out newMutex);
 
             // A handle to a mutex that another process owns is dropped, so shutdown does not try
             // to release it.

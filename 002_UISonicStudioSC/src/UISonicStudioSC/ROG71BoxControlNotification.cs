@@ -49,7 +49,7 @@ namespace UISonicStudioSC
                     {
                         // True when the channel is muted, and also always true for headphones with
                         // HP 7.1 mode off, whatever MuteState says.
-                        bool bUnmutedLowLevelChannel = ((!ROG71BoxControlLib.IsSpeakerType() && !ROG71BoxControlLib.IsHP71ModeEnabled()) || (MuteState == 1));
+                        bool bMutedLowLevelChannel = ((!ROG71BoxControlLib.IsSpeakerType() && !ROG71BoxControlLib.IsHP71ModeEnabled()) || (MuteState == 1));
                         
                         switch (ChannelIndex)
                         {
@@ -57,19 +57,19 @@ namespace UISonicStudioSC
                                 mainWindow.ROG71PlaybackMuteCheckbox.IsChecked = (MuteState == 1);
                                 break;
                             case EChannelIndex.CI_FRONT:
-                                mainWindow.ROG71FrontMuteCheckbox.IsChecked = bUnmutedLowLevelChannel;
+                                mainWindow.ROG71FrontMuteCheckbox.IsChecked = bMutedLowLevelChannel;
                                 break;
                             case EChannelIndex.CI_CENTER:
-                                mainWindow.ROG71CenterMuteCheckbox.IsChecked = bUnmutedLowLevelChannel;
+                                mainWindow.ROG71CenterMuteCheckbox.IsChecked = bMutedLowLevelChannel;
                                 break;
                             case EChannelIndex.CI_SUBWOOFER:
-                                mainWindow.ROG71SubwooferMuteCheckbox.IsChecked = bUnmutedLowLevelChannel;
+                                mainWindow.ROG71SubwooferMuteCheckbox.IsChecked = bMutedLowLevelChannel;
                                 break;
                             case EChannelIndex.CI_SIDE:
-                                mainWindow.ROG71SideMuteCheckbox.IsChecked = bUnmutedLowLevelChannel;
+                                mainWindow.ROG71SideMuteCheckbox.IsChecked = bMutedLowLevelChannel;
                                 break;
                             case EChannelIndex.CI_REAR:
-                                mainWindow.ROG71RearMuteCheckbox.IsChecked = bUnmutedLowLevelChannel;
+                                mainWindow.ROG71RearMuteCheckbox.IsChecked = bMutedLowLevelChannel;
                                 break;
                             default:
                                 break;

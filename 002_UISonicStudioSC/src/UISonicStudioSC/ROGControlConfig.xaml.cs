@@ -4,7 +4,7 @@ using System.Windows.Controls;
 namespace UISonicStudioSC
 {
     /// <summary>
-    /// Interaction logic for RogControlConfig.xaml
+    /// Interaction logic for ROGControlConfig.xaml
     /// </summary>
     public partial class ROGControlConfig : UserControl
     {

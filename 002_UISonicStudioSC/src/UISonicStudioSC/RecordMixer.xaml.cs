@@ -53,7 +53,7 @@ namespace UISonicStudioSC
         private static object CoerceNSProfileId(DependencyObject d, object value)
         {
             
-            return (object)(value);
+            return value;
         }
 
         private void OkButton_Click(object sender, RoutedEventArgs e)
